@@ -1,0 +1,38 @@
+using UnityEngine;
+using Assets.scripts;
+
+public class Traffic : MonoBehaviour
+{
+	float speed=5f;
+	Vector3 myPos;
+	
+	public AudioClip blastSound;
+	public GameObject blastEffect;
+	
+	// Use this for initialization
+	void Start ()
+	{
+		myPos.z=speed;
+	}
+	
+	void LateUpdate()
+	{
+		if(!GM.pause && !GM.dead)
+		{
+			transform.Translate(myPos*Time.deltaTime);
+		}
+		
+	}
+	void OnCollisionEnter(Collision col)
+	{
+		if(col.gameObject.tag == "missile")
+		{
+			Destroy(col.gameObject);
+			AudioSource.PlayClipAtPoint(blastSound,transform.position);
+			GameObject MB = Instantiate(blastEffect,transform.position,Quaternion.identity) as GameObject;
+			Destroy(MB,1.5f);
+			Destroy(this.gameObject);
+			
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class body : MonoBehaviour
+{
+	
+	void OnCollisionEnter(Collision obj)
+	{
+		if(obj.gameObject.name == "road")
+		{
+			rigidbody.useGravity=false;
+		}
+		
+	}
+	
+}
