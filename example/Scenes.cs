@@ -193,7 +193,7 @@ public static class Scenes
 		for (int i = 0; i < 80; i++)
 			foreach (var x in new[] { -2.2f, 2.2f })
 			{
-				var car = Obj("traffic car", x, 0.5f, 12 + i * 10 + (x > 0 ? 5 : 0));
+				var car = Obj("traffic car", x, 0.5f, i * 10 - (x > 0 ? 35 : 40));
 				car.tag = "traffic";
 				Box(car, 1.6f, 1, 3);
 				Add<Traffic>(car, t => { t.blastSound = Clip("blast"); t.blastEffect = blast; });
