@@ -197,8 +197,11 @@ public class RaceTests
 		Assert.True(Shows("\"Get Coins\""));
 		Do("click 500 250");
 		Assert.False(GM.pause);
-		PlayerPrefs.SetInt("coins", 1);
-		Do("press M", "click 200 280");
+		Do("press M", "click 200 280", "click 200 250");
+		TapjoyPlugin.earned = 1;
+		Do("wait 4");
+		Assert.True(Shows("Get 20 Missiles"));
+		Do("click 200 280");
 		Assert.Equal(20, PlayerPrefs.GetInt("missiles"));
 		Assert.Equal(0, PlayerPrefs.GetInt("coins"));
 		Assert.False(GM.pause);
