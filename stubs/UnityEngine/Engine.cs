@@ -21,7 +21,7 @@ namespace UnityEngine
 		public static Vector2? click;
 		public static string typed;
 		public static bool quit;
-		public static bool building;
+		internal static bool building;
 
 		internal static readonly List<GameObject> objects = new();
 		internal static readonly List<Coroutine> routines = new();
