@@ -14,6 +14,8 @@ public static class Program
 				scene = args[++i];
 			else if (args[i] == "--prefs")
 				prefs = args[++i];
+			else if (args[i] == "--cheat")
+				Scenes.cheat = true;
 			else if (args[i] == "--android")
 				Application.platform = RuntimePlatform.Android;
 		Engine.output = Console.WriteLine;

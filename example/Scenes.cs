@@ -7,6 +7,8 @@ using UnityEngine;
 public static class Scenes
 {
 	public const string Server = "http://www.gamehost.example/racing/";
+	// ContinueSystem.cheat in gamePlay, as set in the inspector; off as shipped.
+	public static bool cheat;
 
 	public static void Register()
 	{
@@ -153,7 +155,7 @@ public static class Scenes
 		Add<speedo>(Obj("SpeedoMeter"));
 		Add<ContinueSystem>(Obj("ContinueSystem"), c =>
 		{
-			c.cheat = true;
+			c.cheat = cheat;
 			c.emptyStyle = Style("empty");
 			c.background = Style("saveMeBox");
 			c.progressEmpty = Style("barEmpty");

@@ -18,6 +18,7 @@ public class MenuTests
 		Assert.Equal(1, PlayerPrefs.GetInt("playerNum"));
 		Assert.Equal("lock", PlayerPrefs.GetString("bike3"));
 		Assert.Equal(1, PlayerPrefs.GetInt("level"));
+		Assert.True(PlayerPrefs.HasKey("gems"));
 	}
 
 	[Fact]

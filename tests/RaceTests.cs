@@ -99,7 +99,9 @@ public class RaceTests
 	{
 		Start("gamePlay");
 		PlayerPrefs.SetString("heyzapAds", "true");
-		Do("wait 4", "press Escape");
+		PlayerPrefs.SetInt("coins", 3);
+		PlayerPrefs.SetInt("missiles", 0);
+		Do("wait 3", "press M", "click 200 280", "wait 1", "press Escape");
 		Assert.True(Shows("\"\" resume"));
 		var z = At("player").z;
 		Do("wait 1");
@@ -111,8 +113,11 @@ public class RaceTests
 		Assert.Equal(2, Count("scene: gamePlay"));
 		Assert.InRange(PlayerPrefs.GetInt("score"), z + 8, z + 12);
 		Assert.Equal(PlayerPrefs.GetInt("score"), PlayerPrefs.GetInt("hScore"));
+		Assert.Equal(2, PlayerPrefs.GetInt("coins"));
+		PlayerPrefs.SetInt("coins", 9);
 		Do("wait 3", "press Escape", "click 400 320");
 		Assert.Equal("mainMenu", Scene);
+		Assert.Equal(9, PlayerPrefs.GetInt("coins"));
 	}
 
 	[Fact]
@@ -181,6 +186,9 @@ public class RaceTests
 		Do("wait 5");
 		Assert.Equal(7, PlayerPrefs.GetInt("coins"));
 		Assert.True(Shows("\"Save Me By 1 Coin\""));
+		Do("click 400 260", "wait 1");
+		Assert.Equal(6, PlayerPrefs.GetInt("coins"));
+		Assert.True(Logged("Player Saved") && Scene == "gamePlay");
 	}
 
 	[Fact]
@@ -213,6 +221,9 @@ public class RaceTests
 	public void CheatSetsFiveCoinsWithGOrThreeTouches()
 	{
 		Start("gamePlay", "press G");
+		Assert.Equal(0, PlayerPrefs.GetInt("coins"));
+		GameObject.Find("ContinueSystem").GetComponent<ContinueSystem>().cheat = true;
+		Do("press G");
 		Assert.Equal(5, PlayerPrefs.GetInt("coins"));
 		PlayerPrefs.SetInt("coins", 0);
 		Engine.touches.AddRange(new[] { new Vector2(1, 1), new Vector2(2, 2), new Vector2(3, 3) });

@@ -45,10 +45,9 @@ public class ScreenTests
 	[Fact]
 	public void BikeSelectUnlocksWithCoinsAndStoresTheBike()
 	{
-		Start("playerSelect");
+		Start("mainMenu", "wait 0.1");
 		PlayerPrefs.SetInt("coins", 12);
-		PlayerPrefs.SetInt("gems", 0);
-		Do("click 750 240");
+		Do("click 400 210", "click 750 240");
 		Assert.True(Shows("\"Unlock For 5 Coins\"") && Shows("image 193,93 415x185 \"\" lock"));
 		Do("wait 1");
 		Assert.Equal(-13, At("Players").x);
@@ -58,9 +57,10 @@ public class ScreenTests
 		Assert.Equal("unlock", PlayerPrefs.GetString("bike2"));
 		Assert.Equal(7, PlayerPrefs.GetInt("coins"));
 		Assert.True(Shows("\"Coins: 7\""));
-		Do("click 400 400");
+		Do("click 400 400", "wait 0.1");
 		Assert.Equal(2, PlayerPrefs.GetInt("playerNum"));
 		Assert.Equal("mainMenu", Scene);
+		Assert.True(PlayerPrefs.GetString("bike2") == "unlock" && PlayerPrefs.GetInt("coins") == 7);
 	}
 
 	[Fact]
@@ -98,22 +98,29 @@ public class ScreenTests
 	[Fact]
 	public void SecretBoxOpensAfterSixTapsAndTakesItsCodes()
 	{
-		Start("credits");
+		Start("mainMenu", "wait 0.1");
+		Engine.Load(Engine.SceneIndex("credits"));
 		PlayerPrefs.SetInt("coins", 3);
 		for (int i = 0; i < 5; i++)
 			Do("click 400 300");
 		Assert.False(Shows("Put Code Here"));
 		Do("click 400 300");
 		Assert.True(Shows("Put Code Here"));
+		Do("type OPEN_CODE_PLACEHOLDER", "click 400 200");
+		Assert.False(Shows("Put Code Here"));
+		for (int i = 0; i < 6; i++)
+			Do("click 400 300");
+		Assert.False(Shows("Legel"));
 		Do("type nothing", "click 400 200");
 		Assert.True(Shows("\" Please Provide A Legel Code\""));
-		Assert.Equal(3, PlayerPrefs.GetInt("coins"));
-		Do("type OPEN_CODE_PLACEHOLDER", "click 400 200");
+		Do("click 200 420", "wait 0.1");
 		Assert.Equal(50000, PlayerPrefs.GetInt("coins"));
-		Assert.False(Shows("Put Code Here"));
+		Engine.Load(Engine.SceneIndex("credits"));
 		for (int i = 0; i < 6; i++)
 			Do("click 400 300");
 		Do("type data", "click 400 200");
 		Assert.False(PlayerPrefs.HasKey("coins") || PlayerPrefs.HasKey("audioLis"));
+		Do("click 200 420", "wait 0.1");
+		Assert.True(PlayerPrefs.HasKey("gems") && PlayerPrefs.GetString("bike2") == "lock");
 	}
 }

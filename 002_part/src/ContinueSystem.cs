@@ -150,6 +150,7 @@ public class ContinueSystem: MonoBehaviour {
 		
 		totalGems = PlayerPrefs.GetInt("coins");
 		currentProgress = totalProgress;
+		GemsNotEnough = false;
 		
 		if (currentValue > totalGems){
 			

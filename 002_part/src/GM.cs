@@ -316,7 +316,7 @@ public class GM : MonoBehaviour {
 			if (GUI.Button (new Rect(sw/2 - 125f, sh/2+5f, 250f, 50f), "", restart)) {		
 				
 				PlayerPrefs.SetInt("gems",gems);
-				PlayerPrefs.SetInt("coins",coins);
+				PlayerPrefs.SetInt("coins",int.Parse(coinsGUI.currentValue));
 				PlayerPrefs.SetInt("score",score);
 				
 				
@@ -337,7 +337,7 @@ public class GM : MonoBehaviour {
 				
 				
 				PlayerPrefs.SetInt("gems",gems);
-				PlayerPrefs.SetInt("coins",coins);
+				PlayerPrefs.SetInt("coins",int.Parse(coinsGUI.currentValue));
 				PlayerPrefs.SetInt("score",score);
 				
 				if (score>PlayerPrefs.GetInt("hScore")){

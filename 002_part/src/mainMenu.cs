@@ -39,8 +39,7 @@ public class mainMenu : MonoBehaviour {
 		if(!PlayerPrefs.HasKey("gems")){
 			// default select is player1
 			PlayerPrefs.SetInt("playerNum", 1);						
-			// This block runs whenever gems is missing; it does not write gems itself, so it
-			// repeats until that key exists.
+			PlayerPrefs.SetInt("gems", 0);
 			PlayerPrefs.SetInt("coins", 0);						
 			PlayerPrefs.SetInt("score", 0);						
 			PlayerPrefs.SetInt("hScore", 0);

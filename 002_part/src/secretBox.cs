@@ -44,7 +44,7 @@ public class secretBox : MonoBehaviour {
 			}
 			
 			//if code is to lock code then delete all keys 
-			if ( text == lockSecretCode){
+			else if ( text == lockSecretCode){
 				// Clears every prefs key, including coins, unlocks and FT; mainMenu writes the
 				// defaults again on its next start.
 				PlayerPrefs.DeleteAll();
