@@ -124,6 +124,7 @@ public class MissileSystem : MonoBehaviour
 	{
 		
 		FiredMissiles++;
+		PlayerPrefs.SetInt("missiles",TotalMissiles-FiredMissiles);
 		
 		GameObject MI=Instantiate(MissilePrefab,MissileSpawnPosition.position,Quaternion.identity) as GameObject;
 		MI.rigidbody.AddForce(Vector3.forward*MissileSpeed);

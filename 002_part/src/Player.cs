@@ -181,7 +181,7 @@ public class Player : MonoBehaviour
 	void OnCollisionEnter(Collision obj)
 	{
 		
-		if(obj.gameObject.CompareTag("traffic") && !cheat)
+		if(obj.gameObject.CompareTag("traffic") && !cheat && !GM.dead)
 		{
 			
 			rotForSave = transform.eulerAngles;

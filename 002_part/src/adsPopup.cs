@@ -105,7 +105,7 @@ public class adsPopup : MonoBehaviour {
 							
 								yield return img;
 							
-							if(img.isDone)
+							if(img.isDone && string.IsNullOrEmpty(img.error))
 							{
 								PoPactive=true;
 								
