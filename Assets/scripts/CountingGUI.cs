@@ -52,7 +52,7 @@ public class CountingGUI : MonoBehaviour {
 				
 				
 				//Integer
-				GUI.Box (new Rect (Screen.width - size.x + offset.x-10,size.y + 80 + offset.y , size.x, size.y/2),currentValue.ToString(), IntBox);
+				GUI.Box (new Rect (Screen.width - size.x + offset.x-10,size.y + 80 + offset.y , size.x, size.y/2),currentValue, IntBox);
 				
 			}
 			
@@ -62,7 +62,7 @@ public class CountingGUI : MonoBehaviour {
 				
 				
 				//Integer
-				GUI.Box (new Rect (Screen.width - size.x + offset.x-10,size.y + offset.y + 10 , size.x, size.y/2),currentValue.ToString(), IntBox);
+				GUI.Box (new Rect (Screen.width - size.x + offset.x-10,size.y + offset.y + 10 , size.x, size.y/2),currentValue, IntBox);
 
 			}
 			
@@ -72,7 +72,7 @@ public class CountingGUI : MonoBehaviour {
 				
 				
 				//Integer
-				GUI.Box (new Rect (10 + offset.x,size.y + offset.y + 10 , size.x, size.y/2),currentValue.ToString(), IntBox);
+				GUI.Box (new Rect (10 + offset.x,size.y + offset.y + 10 , size.x, size.y/2),currentValue, IntBox);
 				
 				
 			}
@@ -81,7 +81,7 @@ public class CountingGUI : MonoBehaviour {
 				GUI.Box (new Rect (10+ offset.x, 80 + offset.y, size.x, size.y), currentTexture, UiBox);
 
 				//Integer
-				GUI.Box (new Rect (10 + offset.x,size.y + 80 + offset.y , size.x, size.y / 2),currentValue.ToString(), IntBox);
+				GUI.Box (new Rect (10 + offset.x,size.y + 80 + offset.y , size.x, size.y / 2),currentValue, IntBox);
 
 			}
 			

@@ -114,7 +114,7 @@ public class GM : MonoBehaviour {
 		
 		
 		if (Input.GetKeyUp(KeyCode.Escape)){		
-			pause = pause ? false : true;		
+			pause = !pause;		
 		}
 
 		// ContinueSystem sets these flags. They are cleared before acting, so each one is handled

@@ -43,7 +43,7 @@ public class MissileSystem : MonoBehaviour
 		sw=Screen.width;
 		sh=Screen.height;
 		
-		windowRect =new Rect(sw/10.14f,sh/3.6f,sw/(1.3f),sh/2.77f);
+		windowRect =new Rect(sw/10.14f,sh/3.6f,sw/1.3f,sh/2.77f);
 	
 	
 		ButtonPressed=false;
@@ -128,7 +128,7 @@ public class MissileSystem : MonoBehaviour
 		
 		GameObject MI=Instantiate(MissilePrefab,MissileSpawnPosition.position,Quaternion.identity) as GameObject;
 		MI.rigidbody.AddForce(Vector3.forward*MissileSpeed);
-		Destroy(MI,float.Parse(MissileDestroyTime.ToString()));
+		Destroy(MI,MissileDestroyTime);
 		
 	}
 	

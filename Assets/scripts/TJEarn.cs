@@ -105,7 +105,7 @@ public class TJEarn : MonoBehaviour {
 		float width = windowRect.width;
 		float height = windowRect.height;
 		GUI.Box(new Rect(width/24.51f,height/7.05f,width/1.1f,height/1.94f), currName+"s Not Enough. \nWant Free "+currName+".?", headingStyle);
-		if (GUI.Button(new Rect(width/24.45f,height/1.46f,width/2.53f,height/4.22f), "Get "+currName+"", buttonStyle)) 	{
+		if (GUI.Button(new Rect(width/24.45f,height/1.46f,width/2.53f,height/4.22f), "Get "+currName, buttonStyle)) 	{
 			// Hides the dialog and starts the polling in Update.
 			showWindow= false;
 			isEarning =true;

@@ -61,8 +61,7 @@ public class adsControl : MonoBehaviour
 			else
 			{
 				print("SDK Controller Connected!");
-				string s = www.text;
-				string[] lines = s.Split("\n"[0]);
+				string[] lines = www.text.Split('\n');
 				
 				if(lines.Length > 0)
 				{
@@ -70,8 +69,6 @@ public class adsControl : MonoBehaviour
 					charboost = bool.Parse(lines[3]);
 					heyzap = bool.Parse(lines[5]);
 					admobInter= bool.Parse(lines[7]);
-					
-					string AMI = (lines[9]);
 					
 					mainMenuAds=lines[11].Substring(0,2);
 					gameOverAds=lines[11].Substring(3,2);
@@ -82,7 +79,7 @@ public class adsControl : MonoBehaviour
 					PlayerPrefs.SetString("GO",gameOverAds);
 					PlayerPrefs.SetString("GE",exitGameAds);
 					
-					PlayerPrefs.SetString("AMI",AMI);
+					PlayerPrefs.SetString("AMI",lines[9]);
 					
 				}    
 				

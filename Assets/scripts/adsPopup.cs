@@ -39,7 +39,7 @@ public class adsPopup : MonoBehaviour {
 		 
 		 if(audioPlayer == null)
         {
-            audioPlayer = GameObject.Find("AudioPlayer").GetComponent(typeof(AudioPlayer)) as AudioPlayer;
+            audioPlayer = GameObject.Find("AudioPlayer").GetComponent<AudioPlayer>();
 			
         }
 		 
@@ -77,9 +77,7 @@ public class adsPopup : MonoBehaviour {
 			 }
 			 else
 			 {
-				 string s = www.text;
-				 
-				 string[] lines = s.Split("\n"[0]);
+				 string[] lines = www.text.Split('\n');
  	 
  	 
  	 
@@ -197,18 +195,14 @@ public class adsPopup : MonoBehaviour {
 			
 			PlayerPrefs.SetInt("adID",popupID);
 			
-			string ut = string.Empty;
-			
 			if(urlType == "internal")
 			{
-				ut = appURL+appBundle;
-				Application.OpenURL(ut);
+				Application.OpenURL(appURL+appBundle);
 			}
 			else
 			if(urlType == "external")
 			{
-				ut=appBundle;
-				Application.OpenURL(ut);
+				Application.OpenURL(appBundle);
 			}
 			
 			}

@@ -31,7 +31,7 @@ public class mainMenu : MonoBehaviour {
 		bg.GetComponent<GUITexture>().pixelInset= bgRect;
 		//audio player
 		if(audioPlayer == null){
-			audioPlayer = GameObject.Find("AudioPlayer").GetComponent(typeof(AudioPlayer)) as AudioPlayer;
+			audioPlayer = GameObject.Find("AudioPlayer").GetComponent<AudioPlayer>();
 		}
 		
 		Time.timeScale = 1;

@@ -101,8 +101,7 @@ public class playerSelect : MonoBehaviour {
 			// These cycles use absolute time. At Time.time 20, rotation is 2 and rotation3 is 5.
 			// GetTapPoints is called every frame while rotation is between 4 and 6, and the wait
 			// ends when rotation3 is between 13 and 15, so it lasts at most about 15 seconds.
-			float rotation = Time.time*1;
-			float rotation2 = rotation;
+			float rotation = Time.time;
 			float rotation3 = rotation;
 			rotation %= 6.0f;
 			rotation3 %= 15.0f;
@@ -314,8 +313,6 @@ public class playerSelect : MonoBehaviour {
 	/// </summary>
 	void dataWindow(int windowID)
 	{
-		//current window rect
-		Rect tempWinRect = windowRect;
 		// if the player 2 is lock
 		if(current == 2){
 			//set needed coins
@@ -338,9 +335,9 @@ public class playerSelect : MonoBehaviour {
 			unlockButton = "Get Coins";
 		}
 		//heading title
-		GUI.Label(new Rect(20 , 30 ,tempWinRect.width - 20, 40 ) , heading, headingStyle);
+		GUI.Label(new Rect(20 , 30 ,windowRect.width - 20, 40 ) , heading, headingStyle);
 		//yes button
-		if(GUI.Button(new Rect(50, tempWinRect.height - 60, 150, 40), unlockButton, selectStyle))
+		if(GUI.Button(new Rect(50, windowRect.height - 60, 150, 40), unlockButton, selectStyle))
 		{
 			// if player have needed coins then unlock the player
 			if(coins >= neededCoins){
@@ -380,7 +377,7 @@ public class playerSelect : MonoBehaviour {
 		
 		}
 		//close the gui
-		if(GUI.Button(new Rect(tempWinRect.width - 150,tempWinRect.height - 60 , 100,40), "Cancel" , selectStyle))
+		if(GUI.Button(new Rect(windowRect.width - 150,windowRect.height - 60 , 100,40), "Cancel" , selectStyle))
 		{
 			//close the noty
 			showNoty = false;
