@@ -46,7 +46,7 @@ static class Game
 	{
 		web.Clear();
 		Application.platform = RuntimePlatform.LinuxPlayer;
-		adsPopup.PoPactive = false;
+		adsPopup.popupActive = false;
 		GM.window = false;
 		timeSinceStart.SinceTime = 0;
 		TapjoyPlugin.earned = 0;

@@ -16,7 +16,7 @@ public class ContinueSystem: MonoBehaviour {
 	public bool cheat;
 	
 	int currentValue;
-	int totalGems;
+	int totalCoins;
 	int earnedGems;
 	int totalContinues;
 	public bool isEarning;
@@ -59,7 +59,7 @@ public class ContinueSystem: MonoBehaviour {
 		
 		}
 		
-		totalGems = PlayerPrefs.GetInt("coins");
+		totalCoins = PlayerPrefs.GetInt("coins");
 
 
 	}
@@ -71,14 +71,14 @@ public class ContinueSystem: MonoBehaviour {
 			if (Input.touchCount > 2) {
 				
 				PlayerPrefs.SetInt("coins", 5);
-				totalGems = PlayerPrefs.GetInt("coins");
+				totalCoins = PlayerPrefs.GetInt("coins");
 				
 			}
 			
 			if (Input.GetKeyUp(KeyCode.G)) {
 				
 				PlayerPrefs.SetInt("coins", 5);
-				totalGems = PlayerPrefs.GetInt("coins");
+				totalCoins = PlayerPrefs.GetInt("coins");
 				
 			}
 			
@@ -112,7 +112,7 @@ public class ContinueSystem: MonoBehaviour {
 			isReset = false;
 			print("Reset");
 			currentValue = 1;
-			totalGems = PlayerPrefs.GetInt("coins");
+			totalCoins = PlayerPrefs.GetInt("coins");
 			currentProgress = totalProgress;
 			GameObject.Find("A_Manager").GetComponent<GM>().saveMeFalse=true;
 
@@ -148,11 +148,11 @@ public class ContinueSystem: MonoBehaviour {
 	/// </summary>
 	void saveMe(){
 		
-		totalGems = PlayerPrefs.GetInt("coins");
+		totalCoins = PlayerPrefs.GetInt("coins");
 		currentProgress = totalProgress;
 		GemsNotEnough = false;
 		
-		if (currentValue > totalGems){
+		if (currentValue > totalCoins){
 			
 			GemsNotEnough = true;
 			
@@ -169,8 +169,8 @@ public class ContinueSystem: MonoBehaviour {
 			
 			
 			
-			totalGems -= currentValue;
-			PlayerPrefs.SetInt("coins", totalGems);
+			totalCoins -= currentValue;
+			PlayerPrefs.SetInt("coins", totalCoins);
 			
 			currentValue += plusValue;
 			totalContinues += 1;

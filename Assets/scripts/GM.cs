@@ -29,7 +29,7 @@ public class GM : MonoBehaviour {
 	int coins = 0;
 	
 	int gems;
-	int pichDelay  =0;
+	int pitchStep  =0;
 	
 	public CountingGUI gemsGUI;
 	public CountingGUI scoreGUI,coinsGUI;
@@ -38,7 +38,7 @@ public class GM : MonoBehaviour {
 	float sw  = Screen.width;
 	float sh = Screen.height;
 	
-	float pich = 1.0f;
+	float pitch = 1.0f;
 	
 	float xp;
 	int level;
@@ -239,29 +239,29 @@ public class GM : MonoBehaviour {
 		
 		gems += 1;
 		
-		GameObject GS = new GameObject("GS"+pichDelay.ToString());
+		GameObject soundObject = new GameObject("GS"+pitchStep.ToString());
 		
-		GS.AddComponent<AudioSource>();
+		soundObject.AddComponent<AudioSource>();
 		
-		GS.audio.clip = gemsSound;
-		GS.audio.loop = false;
-		pich+=0.1f;
+		soundObject.audio.clip = gemsSound;
+		soundObject.audio.loop = false;
+		pitch+=0.1f;
 		
-		if (pichDelay>=5){
-			pich=1.0f;
-			pichDelay = 0;		
+		if (pitchStep>=5){
+			pitch=1.0f;
+			pitchStep = 0;		
 		}
 		else{
-			GS.audio.pitch = pich;
-			pichDelay ++;
+			soundObject.audio.pitch = pitch;
+			pitchStep ++;
 			
 		}
 
 		if (!GM.mute){
-			GS.audio.Play();
+			soundObject.audio.Play();
 		}
 		
-		Destroy(GS,1);
+		Destroy(soundObject,1);
 		
 	}
 	void LateUpdate(){

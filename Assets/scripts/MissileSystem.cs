@@ -126,9 +126,9 @@ public class MissileSystem : MonoBehaviour
 		FiredMissiles++;
 		PlayerPrefs.SetInt("missiles",TotalMissiles-FiredMissiles);
 		
-		GameObject MI=Instantiate(MissilePrefab,MissileSpawnPosition.position,Quaternion.identity) as GameObject;
-		MI.rigidbody.AddForce(Vector3.forward*MissileSpeed);
-		Destroy(MI,MissileDestroyTime);
+		GameObject missile=Instantiate(MissilePrefab,MissileSpawnPosition.position,Quaternion.identity) as GameObject;
+		missile.rigidbody.AddForce(Vector3.forward*MissileSpeed);
+		Destroy(missile,MissileDestroyTime);
 		
 	}
 	
@@ -183,8 +183,8 @@ public class MissileSystem : MonoBehaviour
 			}
 			else
 			{
-				TJEarn _TJE = GameObject.Find("TapjoyPlugin").GetComponent<TJEarn>();
-				_TJE.getCurrency("Coins",this.gameObject,"MissileSystem","CallBackTJ");
+				TJEarn tjEarn = GameObject.Find("TapjoyPlugin").GetComponent<TJEarn>();
+				tjEarn.getCurrency("Coins",this.gameObject,"MissileSystem","CallBackTJ");
 			}
 			
 		}

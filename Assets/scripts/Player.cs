@@ -14,7 +14,7 @@ public class Player : MonoBehaviour
 	float speed=10;
 	float speedo=20;
 	
-	Vector3 myPos;
+	Vector3 movement;
 	Vector3 smoothSideMov;
 
 
@@ -29,7 +29,7 @@ public class Player : MonoBehaviour
 
 	void Start()
 	{
-		myPos.z=speed;
+		movement.z=speed;
 		speedoMeter=GameObject.Find("SpeedoMeter").GetComponent<speedo>();
 
 		if(PlayerPrefs.GetInt("audioLis")==1)
@@ -45,7 +45,7 @@ public class Player : MonoBehaviour
 
        
 	}
-	bool cheat;
+	bool shielded;
 
 	public GameObject fireExp;
 
@@ -58,38 +58,38 @@ public class Player : MonoBehaviour
 		GM.pause=false;
 		transform.eulerAngles = rotForSave;
 		audio.loop = true;
-		cheat=true;
+		shielded=true;
 		shield.SetActive(true);
 	}
-	float cheatTime;
+	float shieldTime;
 	// Update is called once per frame
 	void Update () 
 	{
-		if(cheat)
+		if(shielded)
 		{
-			if(cheatTime>3.0f)
+			if(shieldTime>3.0f)
 			{
-				cheatTime=0.0f;
-				cheat=false;
+				shieldTime=0.0f;
+				shielded=false;
 				shield.SetActive(false);
 			}
 			else
 			{
-				cheatTime += Time.deltaTime;
+				shieldTime += Time.deltaTime;
 			}
 		}
 
 		if(!GM.dead && oneTwoThree.isGo && !GM.pause)
 		{
 			
-		myPos.z = speed;
+		movement.z = speed;
 		speedoMeter.speed=speedo;
 
 
 			if(Application.platform!=RuntimePlatform.Android)
 			{
 				
-				transform.Translate(myPos*Time.deltaTime);
+				transform.Translate(movement*Time.deltaTime);
 			
 				if(Input.GetKey(KeyCode.UpArrow))
 				{
@@ -121,7 +121,7 @@ public class Player : MonoBehaviour
 
 
 				 }
-				myPos.x=Input.GetAxis("Horizontal");
+				movement.x=Input.GetAxis("Horizontal");
 				smoothSideMov.z=Mathf.LerpAngle(smoothSideMov.z,-Input.GetAxis("Horizontal")*speed,Time.deltaTime*5.0f);
 				transform.eulerAngles=smoothSideMov;
 				
@@ -130,7 +130,7 @@ public class Player : MonoBehaviour
 			else
 			{
 				
-				transform.Translate(myPos*Time.deltaTime);
+				transform.Translate(movement*Time.deltaTime);
 				
 				if(Input.touchCount == 1 && MissileSystem.ButtonPressed==false || Input.touchCount==2)
 				{
@@ -165,12 +165,12 @@ public class Player : MonoBehaviour
 
 				}
 				
-			float inpt=Input.acceleration.x;
+			float tilt=Input.acceleration.x;
 			
-			smoothSideMov.z=Mathf.LerpAngle(smoothSideMov.z,-inpt*35.0f,Time.deltaTime*4.5f);
+			smoothSideMov.z=Mathf.LerpAngle(smoothSideMov.z,-tilt*35.0f,Time.deltaTime*4.5f);
 			transform.eulerAngles=smoothSideMov;
 					
-					myPos.x=inpt*5.0f;
+					movement.x=tilt*5.0f;
 				}
 			}
 		
@@ -181,7 +181,7 @@ public class Player : MonoBehaviour
 	void OnCollisionEnter(Collision obj)
 	{
 		
-		if(obj.gameObject.CompareTag("traffic") && !cheat && !GM.dead)
+		if(obj.gameObject.CompareTag("traffic") && !shielded && !GM.dead)
 		{
 			
 			rotForSave = transform.eulerAngles;
@@ -190,9 +190,9 @@ public class Player : MonoBehaviour
 
 
 			bodyInsClone=Instantiate(bodyIns,new Vector3(transform.position.x,transform.position.y+0.5f,transform.position.z),Quaternion.identity) as GameObject ;
-			GameObject FE = Instantiate(fireExp,transform.position,Quaternion.identity) as GameObject;
-			FE.SetActive(true);
-			Destroy(FE,2.0f);
+			GameObject explosion = Instantiate(fireExp,transform.position,Quaternion.identity) as GameObject;
+			explosion.SetActive(true);
+			Destroy(explosion,2.0f);
 			if(!GM.mute)
 			{
 			audio.clip=crash;

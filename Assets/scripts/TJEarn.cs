@@ -12,9 +12,9 @@ public class TJEarn : MonoBehaviour {
 	float sh = Screen.height;
 	float earningDelay;
 	float earningCount;
-	GameObject calBackObject;
+	GameObject callBackObject;
 	string scriptName;
-	string  callBackVoid;
+	string  callBackMethod;
 	string currName = "Coins";
 	void Start () {
 		// Fractions of screen size: on a 1300 px wide screen, x ≈ 128 and width = 1000.
@@ -66,11 +66,11 @@ public class TJEarn : MonoBehaviour {
 	/// Needs getCurrency to have set the target object, component and method.
 	/// </summary>
 	void sendCallBack(string trueFalse){
-		Component script = calBackObject.GetComponent( scriptName );
+		Component script = callBackObject.GetComponent( scriptName );
 		if(trueFalse=="true"){
-			script.SendMessage( callBackVoid , true ); 
+			script.SendMessage( callBackMethod , true ); 
 		}else{
-			script.SendMessage( callBackVoid , false );
+			script.SendMessage( callBackMethod , false );
 
 		}
 
@@ -82,9 +82,9 @@ public class TJEarn : MonoBehaviour {
 	/// </summary>
 	public void getCurrency(string currencyName,GameObject gObject,string component,string callBack){
 		currName= currencyName;
-		calBackObject = gObject;
+		callBackObject = gObject;
 		scriptName = component;
-		callBackVoid =callBack;
+		callBackMethod =callBack;
 		showWindow = true;
 }
 

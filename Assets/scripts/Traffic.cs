@@ -4,7 +4,7 @@ using Assets.scripts;
 public class Traffic : MonoBehaviour
 {
 	float speed=5f;
-	Vector3 myPos;
+	Vector3 movement;
 	
 	public AudioClip blastSound;
 	public GameObject blastEffect;
@@ -12,14 +12,14 @@ public class Traffic : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		myPos.z=speed;
+		movement.z=speed;
 	}
 	
 	void LateUpdate()
 	{
 		if(!GM.pause && !GM.dead)
 		{
-			transform.Translate(myPos*Time.deltaTime);
+			transform.Translate(movement*Time.deltaTime);
 		}
 		
 	}
@@ -29,8 +29,8 @@ public class Traffic : MonoBehaviour
 		{
 			Destroy(col.gameObject);
 			AudioSource.PlayClipAtPoint(blastSound,transform.position);
-			GameObject MB = Instantiate(blastEffect,transform.position,Quaternion.identity) as GameObject;
-			Destroy(MB,1.5f);
+			GameObject blast = Instantiate(blastEffect,transform.position,Quaternion.identity) as GameObject;
+			Destroy(blast,1.5f);
 			Destroy(this.gameObject);
 			
 		}

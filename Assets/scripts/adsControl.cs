@@ -13,7 +13,7 @@ public class adsControl : MonoBehaviour
 	string exitGameAds=string.Empty;
 
 	bool admob;
-	bool charboost;
+	bool chartboost;
 	bool heyzap;
 	
 	bool admobInter;
@@ -66,7 +66,7 @@ public class adsControl : MonoBehaviour
 				if(lines.Length > 0)
 				{
 					admob = bool.Parse(lines[1]);
-					charboost = bool.Parse(lines[3]);
+					chartboost = bool.Parse(lines[3]);
 					heyzap = bool.Parse(lines[5]);
 					admobInter= bool.Parse(lines[7]);
 					
@@ -98,7 +98,7 @@ public class adsControl : MonoBehaviour
 				
 				
 				
-				if(charboost)
+				if(chartboost)
 				{
 				print("Server Response ChartBoost Enabled");
 				PlayerPrefs.SetString("chartboost","true");

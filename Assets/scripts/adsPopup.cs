@@ -6,7 +6,7 @@ public class adsPopup : MonoBehaviour {
 	public bool adsEnable;
 	string urlType=string.Empty;
 	
-	public static bool PoPactive=false;
+	public static bool popupActive=false;
 	
 		 
 	public GUISkin skin;
@@ -27,7 +27,7 @@ public class adsPopup : MonoBehaviour {
 	public GUIStyle exitStyle;
 	
 	
-	Rect wr;
+	Rect windowRect;
 	
 	int disableID;
 
@@ -105,7 +105,7 @@ public class adsPopup : MonoBehaviour {
 							
 							if(img.isDone && string.IsNullOrEmpty(img.error))
 							{
-								PoPactive=true;
+								popupActive=true;
 								
 								imgDone=true;
 								img.LoadImageIntoTexture(image);
@@ -136,12 +136,12 @@ public class adsPopup : MonoBehaviour {
 		 
 		 void OnGUI()
 		 {
-			 if(Input.GetKeyUp(KeyCode.Escape) && PoPactive)
+			 if(Input.GetKeyUp(KeyCode.Escape) && popupActive)
 			 {
 			 PlayerPrefs.SetInt("adID",popupID);
 			 adStatus=false;
 			 imgDone=false;
-			 PoPactive=false;
+			 popupActive=false;
 			 audioPlayer.playSound("button");
 			 }
 		 
@@ -153,7 +153,7 @@ public class adsPopup : MonoBehaviour {
 						 Screen.width/1.5f,Screen.height/1.5f);
 		 
 		 
-		 wr = r;
+		 windowRect = r;
 		 
 		 
 		 
@@ -171,19 +171,19 @@ public class adsPopup : MonoBehaviour {
 	 
 	 void dataWindow(int windowID)
 		 {
-		 GUI.DrawTexture(new Rect(0,0,wr.width,wr.height),image);
+		 GUI.DrawTexture(new Rect(0,0,windowRect.width,windowRect.height),image);
 		 
-			if(GUI.Button(new Rect(wr.width-40,0,40,40),string.Empty,exitStyle))
+			if(GUI.Button(new Rect(windowRect.width-40,0,40,40),string.Empty,exitStyle))
 			{
 			 PlayerPrefs.SetInt("adID",popupID);
 			 adStatus=false;
 			 imgDone=false;
-			 PoPactive=false;
+			 popupActive=false;
 			 audioPlayer.playSound("button");
 			}
 		 
 		 	
-			if(GUI.Button(new Rect(0,0,wr.width,wr.height),string.Empty))
+			if(GUI.Button(new Rect(0,0,windowRect.width,windowRect.height),string.Empty))
 			{
 			
 			audioPlayer.playSound("button");
@@ -191,7 +191,7 @@ public class adsPopup : MonoBehaviour {
 		
 			adStatus=false;
 			imgDone=false;
-			PoPactive=false;
+			popupActive=false;
 			
 			PlayerPrefs.SetInt("adID",popupID);
 			

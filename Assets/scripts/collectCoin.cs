@@ -4,7 +4,7 @@ public class collectCoin : MonoBehaviour {
 	GameObject player;
 	GameObject gm;
 	float distance;
-	bool far;
+	bool collected;
 	void Awake() {
 		player = GameObject.Find ("player");
 		gm = GameObject.Find("A_Manager");
@@ -14,10 +14,10 @@ public class collectCoin : MonoBehaviour {
 		distance = Vector3.Distance (player.transform.position, transform.position);
 		//if distance is to close collect gem
 		if(distance < 0.3f){
-			// The far flag keeps sendGem to a single call, since Destroy only takes effect at the
-			// end of the frame.
-			if(!far){
-				far = true;
+			// The collected flag keeps sendGem to a single call, since Destroy only takes effect at
+			// the end of the frame.
+			if(!collected){
+				collected = true;
 				// send gem data to GameManager class
 				gm.GetComponent<GM>().sendGem();
 				// destroy gem

@@ -6,7 +6,7 @@ public class mainMenu : MonoBehaviour {
 	public bool buttonView;
 	public Texture info;
 	public GUIStyle pleaseWait;
-	bool loadingB= false;
+	bool loading= false;
 	public GUISkin skin;
 	AudioPlayer audioPlayer;
 	GameObject bg;
@@ -67,7 +67,7 @@ public class mainMenu : MonoBehaviour {
 	void LateUpdate () {
 		if(Input.GetKeyUp(KeyCode.Escape))
 		{
-			exitGameF();
+			exitGame();
 			audioPlayer.playSound("button");
 		}
 		//iad ads
@@ -98,7 +98,7 @@ public class mainMenu : MonoBehaviour {
 	}
 	
 	//on press exit button
-	void exitGameF()
+	void exitGame()
 	{
 		//while ads playing we will wait some milliseconds before exit game
 		if(!exitAd){
@@ -128,19 +128,19 @@ public class mainMenu : MonoBehaviour {
 			GUI.skin = skin;
 		}
 		// Menu buttons are hidden while the ads popup is active; the wait box can still be drawn.
-		if(!adsPopup.PoPactive){
+		if(!adsPopup.popupActive){
 			// Start button
 			if(GUI.Button (new Rect (iw/2.57f, ih/3.3f , iw/2.02f, ih/14.16f), string.Empty)){
 				Application.LoadLevel("gamePlay");
 				audioPlayer.playSound("button");
-				// Once set, loadingB stays true for this object's lifetime.
-				loadingB = true;
+				// Once set, loading stays true for this object's lifetime.
+				loading = true;
 			}
 			// Select player button
 			if(GUI.Button (new Rect (iw/2.57f, ih/2.42f , iw/2.02f, ih/14.16f), string.Empty)){
 				Application.LoadLevel("playerSelect");
 				audioPlayer.playSound("button");
-				loadingB = true;
+				loading = true;
 			}
 			// Ad button
 			if(GUI.Button (new Rect (iw/2.57f, ih/1.91f , iw/2.02f, ih/14.16f), string.Empty)){
@@ -149,7 +149,7 @@ public class mainMenu : MonoBehaviour {
 			}
 		}
 		//if player interacts with anything, show the "please wait" textture
-		if(loadingB){
+		if(loading){
 			GUI.Box (new Rect (iw/2 - 75 , ih/2 - 75 , 150 , 150), "",pleaseWait);
 		}
 	}

@@ -6,7 +6,7 @@ public class oneTwoThree : MonoBehaviour {
 	public static bool isGo = false;
 	public GUIText guiT;
 	public int time;
-	float fl = 1;
+	float count = 1;
 	void Start () {
 		//initialise
 		isGo= false;
@@ -16,10 +16,10 @@ public class oneTwoThree : MonoBehaviour {
 	void Update () {
 		if(!isGo)
 		{
-			fl+= Time.deltaTime;
-			// fl starts at 1 and is rounded, so 1, 2 and 3 show and GO appears when fl reaches
-			// 3.5, about 2.5 seconds in.
-			time = Mathf.RoundToInt(fl);
+			count+= Time.deltaTime;
+			// count starts at 1 and is rounded, so 1, 2 and 3 show and GO appears when count
+			// reaches 3.5, about 2.5 seconds in.
+			time = Mathf.RoundToInt(count);
 			guiT.text = time.ToString();
 			if(time > 3)
 			{

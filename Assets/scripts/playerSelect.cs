@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Bike selection screen; current is 1 to 3, and player1 and player2 hold the bike2 and bike3 lock
-/// states.
+/// Bike selection screen; current is 1 to 3, and bike2 and bike3 hold those bikes' lock states.
 /// </summary>
 public class playerSelect : MonoBehaviour {
 	// current player
@@ -34,7 +33,7 @@ public class playerSelect : MonoBehaviour {
 	/// </summary>
 	float pos1;
 	GameObject players;
-	string player1, player2;
+	string bike2, bike3;
 	Vector3 playersPos;
 	bool showLock;
 	public float x,y,w,h;
@@ -60,18 +59,18 @@ public class playerSelect : MonoBehaviour {
 		// Only bike2 is checked; a missing bike3 reads as an empty string, which is treated as
 		// unlocked.
 		if(PlayerPrefs.HasKey("bike2")){
-			//player1 = unlock
-			player1 = PlayerPrefs.GetString("bike2");
-			//player2 = lock
-			player2 = PlayerPrefs.GetString("bike3");
+			//bike2 = unlock
+			bike2 = PlayerPrefs.GetString("bike2");
+			//bike3 = lock
+			bike3 = PlayerPrefs.GetString("bike3");
 		}
 		else
 		{
 			// set player arrangements
 			PlayerPrefs.SetString("bike2", "lock");
 			PlayerPrefs.SetString("bike3", "lock");
-			player1 = PlayerPrefs.GetString("bike2");
-			player2 = PlayerPrefs.GetString("bike3");
+			bike2 = PlayerPrefs.GetString("bike2");
+			bike3 = PlayerPrefs.GetString("bike3");
 		}
 		//get all three players
 		players = GameObject.Find("Players");
@@ -189,7 +188,7 @@ public class playerSelect : MonoBehaviour {
 				//if player is 2
 				if(current ==2)
 				{
-					// set needed coins to unlock the player2
+					// set needed coins to unlock bike 3
 					neededCoins= 5;
 				}
 				//if player is 3
@@ -238,12 +237,11 @@ public class playerSelect : MonoBehaviour {
 			//if pre is true then current is third
 			if(pre){
 				current = 3;
-				// Bike 3's lock state is in player2 and bike 2's in player1.
 				playersPos = players.transform.position;
 				playersPos.x = pos3;
 				iTween.MoveTo(players, playersPos, 1f);
 				//if player 2 is locked then show lock player 
-				if(player2 == "lock"){
+				if(bike3 == "lock"){
 					showLock = true;
 				}else{
 					//else not show lock
@@ -257,7 +255,7 @@ public class playerSelect : MonoBehaviour {
 				//set camera in front of the second player
 				iTween.MoveTo(players, playersPos, 1f);
 				//if player is locked then show uclock
-				if(player1=="lock"){
+				if(bike2=="lock"){
 					showLock = true;
 				}else{
 					//else showlock is false
@@ -279,7 +277,7 @@ public class playerSelect : MonoBehaviour {
 				playersPos = players.transform.position;
 				playersPos.x = pos3;
 				iTween.MoveTo(players, playersPos, 1f);
-				if(player2=="lock"){
+				if(bike3=="lock"){
 					showLock = true;
 				}else{
 					showLock = false;
@@ -293,7 +291,7 @@ public class playerSelect : MonoBehaviour {
 				playersPos = players.transform.position;
 				playersPos.x = pos2;
 				iTween.MoveTo(players, playersPos, 1f);
-				if(player1=="lock"){
+				if(bike2=="lock"){
 					showLock = true;
 				}else{
 					showLock = false;
@@ -346,20 +344,20 @@ public class playerSelect : MonoBehaviour {
 				{
 					// set prefs key with unlock
 					PlayerPrefs.SetString("bike2", "unlock");
-					player1 = "unlock";
+					bike2 = "unlock";
 				}else if(current ==3)
 				{
 					//set prefs key with unlock
 					PlayerPrefs.SetString("bike3", "unlock");
-					player2 = "unlock";
+					bike3 = "unlock";
 				}
 				// create new coin variable so we can reduce the needed coins
-				int newColins = coins - neededCoins;
+				int newCoins = coins - neededCoins;
 				//set the prefs key with new coins
-				PlayerPrefs.SetInt("coins", newColins);
+				PlayerPrefs.SetInt("coins", newCoins);
 				// coins is a cached copy, while the coins box reads prefs directly; for example,
 				// 12 coins spent on bike 3 leaves 2 in both.
-				coins = newColins;
+				coins = newCoins;
 				showNoty=false;
 				showLock=false;
 			}else{

@@ -1,27 +1,27 @@
 using UnityEngine;
 // set active game object false
 public class setActive : MonoBehaviour {
-	float tm;
+	float timer;
 	public float time = 2f;
-	bool sa = true;
+	bool deactivate = true;
 	// initialise
 	void Awake()
 	{
-		tm = 0;
-		sa= true;
+		timer = 0;
+		deactivate= true;
 	}
 
 	/// <summary>
-	/// tm is reset only in Awake, so a re-enabled object hides again on its next Update.
+	/// timer is reset only in Awake, so a re-enabled object hides again on its next Update.
 	/// </summary>
 	void Update () {
 		// deactive the timer bar
-		if(tm >= time){
-			if(sa){
+		if(timer >= time){
+			if(deactivate){
 				gameObject.SetActive(false);
 			}
 		}else{
-			tm += Time.deltaTime;
+			timer += Time.deltaTime;
 		}
 	}
 }
