@@ -111,7 +111,7 @@ public class ContinueSystem: MonoBehaviour {
 			
 			isReset = false;
 			print("Reset");
-			currentValue = 1;
+			currentValue = startValue;
 			totalCoins = PlayerPrefs.GetInt("coins");
 			currentProgress = totalProgress;
 			GameObject.Find("A_Manager").GetComponent<GM>().saveMeFalse=true;
