@@ -229,7 +229,7 @@ public class ContinueSystem: MonoBehaviour {
 		}
 		
 		
-		else if (!showOffer){
+		else {
 			
 			offersY = Mathf.Lerp(offersY, -300, Time.deltaTime * 5);
 			offersWindow = new Rect(Screen.width / 2 - 150, offersY, 320, 200);
